@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Debug keys: Space saves the current state and P loads it.
+/// </summary>
+public class InputSL : MonoBehaviour
+{
+    public VariablesToSaveManager vtsm;
+    // Update is called once per frame
+
+    private void Update()
+    {
+        if(Input.GetKeyDown(KeyCode.Space))
+        {
+            SaveSystem.DataSave(vtsm);
+            Debug.Log("SAS1");
+        }
+
+        if(Input.GetKeyDown(KeyCode.P))
+        {
+            // LoadGame returns null when no save file exists, and OnGameLoad reads sd.playerPos
+            // from it.
+            SaveData data = SaveSystem.LoadGame();
+            Debug.Log("SAS2");
+            vtsm.OnGameLoad(data);
+        }
+    }
+}

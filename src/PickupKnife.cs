@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Both methods are empty, so the component has no behaviour.
+/// </summary>
+public class PickupKnife : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
