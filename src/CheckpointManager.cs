@@ -23,6 +23,9 @@ public class CheckpointManager : MonoBehaviour
             jinglePlayed = true;
         }
     }
+    private void OnTriggerEnter(Collider other){
+        ActivateCheckpoint();
+    }
     private void ResetCheckpoint(){
         checkpoint = 1;
     }

@@ -52,12 +52,10 @@ public class InizializationOnSceneChange : MonoBehaviour
         // Starts nearly black so SceneTransition can fade the new scene in.
         transitionImage.color = new Color(0f, 0f, 0f, 0.9f);
        
-        // Each pass overwrites every slot with the same object, so all slots end up holding the
-        // last SFX object found.
+        // Each SFX object found gets a slot of its own, so the slider reaches every one.
+        pm.sfxs.Clear();
         foreach(GameObject sfx in GameObject.FindGameObjectsWithTag("SFX")){
-            for(int i = 0; i< pm.sfxs.Count; i++){
-                pm.sfxs[i] = sfx;
-            }
+            pm.sfxs.Add(sfx);
             
             for(int i = 0; i< pm.sfxs.Count; i++){
                 Debug.Log("SAS"+ pm.sfxs[i]);
