@@ -119,6 +119,10 @@ public static class Host
         }
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         if (player != null) s.Append($"player at {player.transform.position} facing {player.transform.eulerAngles.y:0}\n");
+        if (UnityEngine.Object.FindObjectsOfType<Camera>().FirstOrDefault() is Camera cam)
+        {
+            s.Append($"camera at {cam.transform.position}, field of view {cam.fieldOfView:0}, third-person {(cam.transform.GetChild(0).gameObject.activeSelf ? "on" : "off")}\n");
+        }
         s.Append("sounds: " + string.Join(", ", shown.Select(t => t.GetComponent<AudioSource>()).Where(a => a != null).Select(a => $"{a.name} {a.volume:0.##}")) + "\n");
         if (AudioSource.played.Count > 0) s.Append("played: " + string.Join(", ", AudioSource.played.Select(a => a.name)) + "\n");
         AudioSource.played.Clear();
