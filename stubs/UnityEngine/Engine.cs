@@ -73,7 +73,6 @@ namespace UnityEngine
         /// </summary>
         public static void Reset()
         {
-            foreach (GameObject o in GameObject.all.ToList()) o.destroyed = true;
             GameObject.all.Clear();
             kept.Clear();
             started.Clear();
@@ -84,6 +83,7 @@ namespace UnityEngine
             AudioSource.played.Clear();
             SceneManager.buildSettings.Clear();
             SceneManager.active = SceneManager.pending = -1;
+            SceneManager.pendingOperation = null;
             Time.timeScale = 1;
             Application.isQuitting = false;
         }
