@@ -36,6 +36,7 @@ public static class Host
     {
         Scenes.Register();
         SceneManager.LoadScene(0);
+        // Scene 0 is built at the end of the first frame; the second runs its scripts' Start.
         Engine.Frame();
         Engine.Frame();
     }
