@@ -103,7 +103,7 @@ namespace UnityEngine
 
         internal static void Enable(GameObject o)
         {
-            foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().ToList()) Send(b, "OnEnable");
+            o.transform.SendMessage("OnEnable");
             foreach (Transform child in o.transform.children.ToList())
             {
                 if (child.gameObject.activeSelf) Enable(child.gameObject);
@@ -138,7 +138,7 @@ namespace UnityEngine
                 return;
             }
             if (!trigger.gameObject.activeInHierarchy || !other.gameObject.activeInHierarchy) return;
-            foreach (MonoBehaviour b in trigger.gameObject.components.OfType<MonoBehaviour>().ToList()) Send(b, message, other);
+            trigger.SendMessage(message, other);
         }
 
         /// <summary>
