@@ -66,7 +66,7 @@ public class InizializationOnSceneChange : MonoBehaviour
         // A second BG object means a music player was kept from an earlier scene; the new copy is
         // destroyed and Find then returns the old one.
         if (GameObject.FindGameObjectsWithTag("BG").Length > 1){
-            Destroy(c.gameObject);
+            DestroyImmediate(c.gameObject);
             c = GameObject.Find("BGMusic").GetComponent<ChangeVolumeBasedOnSliderValue>();
         }
         

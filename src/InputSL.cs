@@ -18,10 +18,10 @@ public class InputSL : MonoBehaviour
 
         if(Input.GetKeyDown(KeyCode.P))
         {
-            // LoadGame returns null when no save file exists, and OnGameLoad reads sd.playerPos
-            // from it.
+            // LoadGame returns null when no save file exists, and then there is nothing to load.
             SaveData data = SaveSystem.LoadGame();
             Debug.Log("SAS2");
+            if(data != null)
             vtsm.OnGameLoad(data);
         }
     }

@@ -44,11 +44,11 @@ public class PlayerValues : MonoBehaviour
         //Riduco la sanity
         if(oil < 0.5 && oil > 0 && sanity > 0)
         {
-            LoseSanity(0.001f);
+            LoseSanity(0.05f * Time.deltaTime);
         }
         else if(oil <= 0 && sanity > 0)
         {
-            LoseSanity(0.002f);
+            LoseSanity(0.1f * Time.deltaTime);
         }
 
         //Uso la sanity negativa per sottrarre salute
@@ -61,7 +61,7 @@ public class PlayerValues : MonoBehaviour
         // in use.
         if(oilSlider.transform.parent.gameObject.activeSelf)
         {
-            ConsumeOil(0.0003f); 
+            ConsumeOil(0.015f * Time.deltaTime); 
         }
 
 

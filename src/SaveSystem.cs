@@ -25,7 +25,7 @@ public static class SaveSystem
         if(File.Exists (path))
         {
             FileStream stream = new FileStream(path, FileMode.Open);
-            StreamReader reader = new StreamReader(stream);
+            using StreamReader reader = new StreamReader(stream);
 
             SaveData data = JsonUtility.FromJson<SaveData>(reader.ReadToEnd());
             reader.Close();

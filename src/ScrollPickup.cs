@@ -26,8 +26,8 @@ public class ScrollPickup : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The spin is per frame, not per second, so it runs faster at higher frame rates.
-        transform.Rotate(new Vector3(0, -3, 0));
+        // The spin is per second, so it runs at the same speed at any frame rate.
+        transform.Rotate(new Vector3(0, -150, 0) * Time.deltaTime);
 
         // The timer counts only while the text is shown and restarts when it is hidden, so any
         // scroll showing the text delays the hiding.

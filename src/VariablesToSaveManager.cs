@@ -34,7 +34,6 @@ public class VariablesToSaveManager : MonoBehaviour
         playerPos.z = sd.playerPos[2];
 
         player.position = playerPos;
-        // A default-constructed Quaternion is all zeros, not Quaternion.identity.
-        player.rotation = new Quaternion();  
+        player.rotation = Quaternion.identity;  
     }
 }

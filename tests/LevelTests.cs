@@ -28,6 +28,11 @@ public class LevelTests : GameTest
         Do("enter LanternSpawn", "enter Lantern", "wait 1");
         Assert.InRange(Player.getOil(), 4.9f, 4.99f);
         Assert.Equal(Player.getOil(), Find<Slider>("OilSlider").value);
+        Do("click Pause");
+        float oil = Player.getOil();
+        Do("wait 1");
+        Assert.Equal(oil, Player.getOil());
+        Do("click Resume");
         Player.setOil(0.3f);
         Do("wait 1");
         Assert.InRange(Player.getSanity(), 6.9f, 6.99f);
@@ -150,12 +155,14 @@ public class LevelTests : GameTest
     public void SpaceSavesThePositionAndPPutsThePlayerBack()
     {
         Player.transform.position = new Vector3(3, 0, 4);
+        Player.transform.rotation = Quaternion.Euler(0, 90, 0);
         Do("key Space");
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "saveData.ass")));
         Load(2);
         Do("key P");
         Assert.Equal(3f, PlayerAt.x, 3);
         Assert.Equal(4f, PlayerAt.z, 3);
+        Assert.Equal(Quaternion.identity, Player.transform.rotation);
     }
 
     [Fact]

@@ -28,6 +28,8 @@ namespace UnityEngine
             }
         }
 
+        public static void DestroyImmediate(Object obj) => Destroy(obj);
+
         /// <summary>
         /// Copies the object and its children, with every field of their components, at the root.
         /// </summary>
