@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 10 to 24: what happens in a level.
+/// What happens in a level.
 /// </summary>
 public class LevelTests : GameTest
 {

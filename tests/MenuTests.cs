@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 9: the menu, the settings and the flow between scenes.
+/// The menu, the settings and the flow between scenes.
 /// </summary>
 public class MenuTests : GameTest
 {
