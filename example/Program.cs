@@ -47,37 +47,37 @@ public static class Host
     /// </summary>
     public static void Command(string line)
     {
-        string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        if (w.Length == 0) return;
+        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0) return;
         int frames = 1;
-        switch (w[0])
+        switch (words[0])
         {
             case "click":
-                Button button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.gameObject.name == w[1] && b.interactable)
-                    ?? throw new ArgumentException("no button " + w[1] + " can be pressed now");
+                Button button = UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.gameObject.name == words[1] && b.interactable)
+                    ?? throw new ArgumentException("no button " + words[1] + " can be pressed now");
                 button.onClick();
                 break;
-            case "set" when w[1] == "language":
+            case "set" when words[1] == "language":
                 Dropdown dropdown = Named<Dropdown>("Language", true);
-                dropdown.value = int.Parse(w[2]);
+                dropdown.value = int.Parse(words[2]);
                 dropdown.onValueChanged();
                 break;
-            case "set" when w[1] == "music" || w[1] == "sfx":
-                Slider slider = Named<Slider>(w[1] == "music" ? "MusicSlider" : "SfxSlider", true);
-                slider.value = float.Parse(w[2], CultureInfo.InvariantCulture);
+            case "set" when words[1] == "music" || words[1] == "sfx":
+                Slider slider = Named<Slider>(words[1] == "music" ? "MusicSlider" : "SfxSlider", true);
+                slider.value = float.Parse(words[2], CultureInfo.InvariantCulture);
                 slider.onValueChanged?.Invoke();
                 break;
             case "key":
-                Input.Press(Enum.Parse<KeyCode>(w[1], true));
+                Input.Press(Enum.Parse<KeyCode>(words[1], true));
                 break;
             case "move":
-                Input.SetAxis("Horizontal", float.Parse(w[1], CultureInfo.InvariantCulture));
-                Input.SetAxis("Vertical", float.Parse(w[2], CultureInfo.InvariantCulture));
+                Input.SetAxis("Horizontal", float.Parse(words[1], CultureInfo.InvariantCulture));
+                Input.SetAxis("Vertical", float.Parse(words[2], CultureInfo.InvariantCulture));
                 break;
             case "enter":
             case "leave":
-                bool enter = w[0] == "enter";
-                Transform target = Named<Transform>(w[1], !enter);
+                bool enter = words[0] == "enter";
+                Transform target = Named<Transform>(words[1], !enter);
                 GameObject player = GameObject.FindGameObjectWithTag("Player") ?? throw new ArgumentException("no player here");
                 Vector3 to = target.position + new Vector3(0, 0, enter ? 0 : -2);
                 player.transform.position = new Vector3(to.x, player.transform.position.y, to.z);
@@ -86,10 +86,10 @@ public static class Host
                 if (trigger != null && !enter) Engine.Exit(trigger, player.GetComponent<Collider>());
                 break;
             case "wait":
-                frames = (int)Math.Round(float.Parse(w[1], CultureInfo.InvariantCulture) * 50);
+                frames = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) * 50);
                 break;
             default:
-                throw new ArgumentException("unknown command " + w[0]);
+                throw new ArgumentException("unknown command " + words[0]);
         }
         for (int i = 0; i < frames; i++) Engine.Frame();
     }

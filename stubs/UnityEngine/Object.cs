@@ -116,9 +116,9 @@ namespace UnityEngine
             copy.transform.localRotation = transform.localRotation;
             foreach (Component c in components)
             {
-                Component field = c.Clone();
-                field.gameObject = copy;
-                copy.components.Add(field);
+                Component clone = c.Clone();
+                clone.gameObject = copy;
+                copy.components.Add(clone);
             }
             foreach (Transform child in transform.children.ToList()) child.gameObject.Copy(copy.transform);
             return copy;
@@ -210,7 +210,7 @@ namespace UnityEngine
         /// <summary>
         /// Looks among the direct children only, active or not.
         /// </summary>
-        public Transform Find(string n) => children.FirstOrDefault(c => c.gameObject.name == n);
+        public Transform Find(string name) => children.FirstOrDefault(c => c.gameObject.name == name);
 
         public void Rotate(Vector3 eulers) => rotation = rotation * Quaternion.Euler(eulers.x, eulers.y, eulers.z);
 
