@@ -128,12 +128,13 @@ public static class Host
         if (AudioSource.played.Count > 0) s.Append("played: " + string.Join(", ", AudioSource.played.Select(a => a.name)) + "\n");
         AudioSource.played.Clear();
         HashSet<GameObject> roots = shown.Where(t => t.parent == null).Select(t => t.gameObject).ToHashSet();
-        if (GameObject.Find("Canvas") == shownCanvas)
+        GameObject canvas = GameObject.Find("Canvas");
+        if (canvas == shownCanvas)
         {
             foreach (GameObject o in roots.Except(shownRoots)) s.Append($"appeared: {o.name} at {o.transform.position}\n");
             foreach (GameObject o in shownRoots.Except(roots)) s.Append($"gone: {o.name}\n");
         }
-        shownCanvas = GameObject.Find("Canvas");
+        shownCanvas = canvas;
         shownRoots = roots;
         return s.ToString();
     }
