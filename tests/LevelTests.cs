@@ -10,6 +10,8 @@ using Xunit;
 /// </summary>
 public class LevelTests : GameTest
 {
+    private static readonly string[] chests = { "LeftChest", "CenterChest", "RightChest" };
+
     public LevelTests() => Load(1);
 
     [Fact]
@@ -192,7 +194,6 @@ public class LevelTests : GameTest
     {
         Do("enter ChestRoom", "leave ChestRoom");
         GameObject scroll = Object("PuzzleScroll");
-        string[] chests = { "LeftChest", "CenterChest", "RightChest" };
         Assert.Single(chests, c => Spawns(c, scroll));
         Do("enter " + chests.Single(c => Spawns(c, scroll)), "key E");
         Assert.Throws<ArgumentException>(() => Object("PuzzleDoor"));
@@ -202,7 +203,6 @@ public class LevelTests : GameTest
     public void AWrongChestShowsTheMessageAndLocksTheChestsUntilTheRoomIsLeft()
     {
         Do("set language 1", "enter ChestRoom", "leave ChestRoom");
-        string[] chests = { "LeftChest", "CenterChest", "RightChest" };
         string wrong = chests.First(c => !Spawns(c, Object("PuzzleScroll")));
         Do("enter " + wrong, "key E");
         Assert.Equal("Wrong Choice. Get out of this room and try again...", Find<Text>("WrongChoiceText").text);
